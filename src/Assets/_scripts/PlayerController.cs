@@ -32,9 +32,7 @@ public class PlayerController : MonoBehaviour
     {
         if(!isMining)
         {
-            float move = 0;
-
-            move = Input.GetAxis("Horizontal");
+            float move = Input.GetAxis("Horizontal");
 
             if (Mathf.Abs(move) < .25f)
             {
